@@ -1,0 +1,43 @@
+using System;
+using System.Windows;
+using System.Windows.Documents;
+using Caliburn.Micro;
+using MainApp.Models;
+using Markdig.Wpf;
+
+namespace MainApp.ViewModels
+{
+    class UpdatesViewModel : Screen
+    {
+        private readonly Release _release;
+
+        private FlowDocument _releaseNotes;
+
+        public UpdatesViewModel(Release release)
+        {
+            _release = release;
+        }
+
+        public string ReleaseName => _release.Name;
+
+        public string Summary => $"{_release.Version} - released {_release.Date.ToLocalTime().ToShortDateString()}";
+
+        public FlowDocument ReleaseNotes
+        {
+            get
+            {
+                if (_releaseNotes == null)
+                {
+                    // Converted on first access only and then cached; Notes may be null when the
+                    // release has no notes element.
+                    _releaseNotes = Markdown.ToFlowDocument(_release.Notes);
+                    // The style comes from the detailsFlowDocument resource in App.xaml, so that
+                    // key must exist.
+                    ReleaseNotes.Style = Application.Current.FindResource("detailsFlowDocument") as Style;
+                }
+
+                return _releaseNotes;
+            }
+        }
+    }
+}
