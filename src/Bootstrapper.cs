@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using Caliburn.Micro;
 using MainApp.Library;
@@ -42,9 +44,10 @@ namespace MainApp
             this.DisplayRootViewFor<MainWindowViewModel>();
         }
 
-        public void Handle(FoundUpdatesInBackgroundMessage message)
+        public Task HandleAsync(FoundUpdatesInBackgroundMessage message, CancellationToken cancellationToken)
         {
             this.OpenMainWindow();
+            return Task.CompletedTask;
         }
     }
 }

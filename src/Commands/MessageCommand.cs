@@ -14,7 +14,7 @@ namespace MainApp.Commands
 
 		private static void SendMessage()
 		{
-			IoC.Get<IEventAggregator>().PublishOnCurrentThread(new TMessage());
+			IoC.Get<IEventAggregator>().PublishOnCurrentThreadAsync(new TMessage());
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace MainApp.Library
             // maximum version is listed.
             if (_catalogService.Catalog.InstalledProductsWithUpdates.Any())
             {
-                _eventAggregator.PublishOnUIThread(new FoundUpdatesInBackgroundMessage());
+                _eventAggregator.PublishOnUIThreadAsync(new FoundUpdatesInBackgroundMessage());
             }
             else
             {

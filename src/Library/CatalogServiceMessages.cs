@@ -15,10 +15,10 @@ namespace MainApp.Library
     {
         public CatalogServiceMessages(IEventAggregator eventAggregator, CatalogService catalogService)
         {
-            catalogService.CatalogLoaded += (sender, e) => eventAggregator.PublishOnCurrentThread(new CatalogLoadedMessage());
-            catalogService.CatalogLoading += (sender, e) => eventAggregator.PublishOnCurrentThread(new CatalogLoadingMessage());
-            catalogService.CatalogLoadFailed += (sender, e) => eventAggregator.PublishOnCurrentThread(new CatalogLoadFailedMessage(e.Exception));
-            catalogService.CatalogLoadProgress += (sender, e) => eventAggregator.PublishOnCurrentThread(new CatalogLoadProgressMessage(e.Progress));
+            catalogService.CatalogLoaded += (sender, e) => eventAggregator.PublishOnCurrentThreadAsync(new CatalogLoadedMessage());
+            catalogService.CatalogLoading += (sender, e) => eventAggregator.PublishOnCurrentThreadAsync(new CatalogLoadingMessage());
+            catalogService.CatalogLoadFailed += (sender, e) => eventAggregator.PublishOnCurrentThreadAsync(new CatalogLoadFailedMessage(e.Exception));
+            catalogService.CatalogLoadProgress += (sender, e) => eventAggregator.PublishOnCurrentThreadAsync(new CatalogLoadProgressMessage(e.Progress));
         }
 
         public void Start()

@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
 using Caliburn.Micro;
 using MainApp.Messages;
 
@@ -21,9 +23,10 @@ namespace MainApp.ViewModels
         /// <summary>
         /// Copies only the progress value; IsProgressIndeterminent is never set by a message.
         /// </summary>
-        public void Handle(CatalogLoadProgressMessage message)
+        public Task HandleAsync(CatalogLoadProgressMessage message, CancellationToken cancellationToken)
         {
             ProgressValue = message.Progress;
+            return Task.CompletedTask;
         }
 
         public double ProgressValue

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using Caliburn.Micro;
 using MainApp.Library;
@@ -51,16 +53,18 @@ namespace MainApp.ViewModels
             }
         }
 
-        public void Handle(RefreshViewsMessage message)
+        public Task HandleAsync(RefreshViewsMessage message, CancellationToken cancellationToken)
         {
             // Refresh only starts a reload; the loading and result screens follow from the catalog
             // messages.
             CatalogService.RefreshCatalogAsync();
+            return Task.CompletedTask;
         }
 
-        public void Handle(CatalogLoadedMessage message)
+        public Task HandleAsync(CatalogLoadedMessage message, CancellationToken cancellationToken)
         {
             ShowLoadedCatalog();
+            return Task.CompletedTask;
         }
 
         private void ShowLoadedCatalog()
@@ -76,16 +80,18 @@ namespace MainApp.ViewModels
             }
         }
 
-        public void Handle(CatalogLoadingMessage message)
+        public Task HandleAsync(CatalogLoadingMessage message, CancellationToken cancellationToken)
         {
             // Catalog messages may arrive off the UI thread, so ActiveItem is changed through the
             // dispatcher.
             this.OnUIThread(() => ActiveItem = new CatalogLoadingViewModel(_eventAggregator));
+            return Task.CompletedTask;
         }
 
-        public void Handle(CatalogLoadFailedMessage message)
+        public Task HandleAsync(CatalogLoadFailedMessage message, CancellationToken cancellationToken)
         {
             this.OnUIThread(() => ActiveItem = new CatalogLoadFailedViewModel(message.Exception));
+            return Task.CompletedTask;
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Automation.Peers;
 using RocketUI;
-using RocketUI.Utilities;
 
 namespace MainApp.Views
 {
