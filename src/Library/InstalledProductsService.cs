@@ -14,7 +14,7 @@ namespace MainApp.Library
         /// Creates the Windows Installer COM object once for all the lookups and always releases
         /// it, even when a query throws.
         /// </summary>
-        internal IEnumerable<InstalledProduct> GetInstalledProducts(IEnumerable<System.Guid> upgradeCodes)
+        internal virtual IEnumerable<InstalledProduct> GetInstalledProducts(IEnumerable<System.Guid> upgradeCodes)
         {
             var installedProducts = new List<InstalledProduct>();
 

@@ -5,9 +5,10 @@ namespace MainApp.Library
     internal static class Uris
     {
         /// <summary>
-        /// Relative document paths resolve against this base; the trailing slash keeps "v2" part of
-        /// the base path.
+        /// Read from the CatalogBaseUrl setting each time a document is loaded. Relative document
+        /// paths resolve against this base; the trailing slash keeps the last segment ("v2" by
+        /// default) part of the base path.
         /// </summary>
-        public static readonly Uri BaseUrl = new Uri("https://productcatalog.updates.example/windows/v2/");
+        public static Uri BaseUrl => new Uri(Properties.Settings.Default.CatalogBaseUrl);
     }
 }

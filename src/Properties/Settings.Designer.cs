@@ -12,5 +12,20 @@ namespace MainApp.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://productcatalog.updates.example/windows/v2/")]
+        public string CatalogBaseUrl
+        {
+            get
+            {
+                return ((string)(this["CatalogBaseUrl"]));
+            }
+            set
+            {
+                this["CatalogBaseUrl"] = value;
+            }
+        }
     }
 }

@@ -9,7 +9,6 @@ namespace WindowsInstaller
     /// match that object.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("000C1090-0000-0000-C000-000000000046")]
     public interface Installer

@@ -8,7 +8,6 @@ namespace WindowsInstaller
     /// An enumerable list of strings returned by the installer; it is indexed from zero.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("000C1095-0000-0000-C000-000000000046")]
     public interface StringList : IEnumerable
