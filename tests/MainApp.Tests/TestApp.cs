@@ -16,9 +16,8 @@ using Xunit;
 namespace MainApp.Tests
 {
     /// <summary>
-    /// Joins the program's services as the bootstrapper does, with the catalog read from
-    /// <paramref name="catalogBaseUrl"/> and Windows Installer answered from a list of installed
-    /// versions by upgrade code.
+    /// Joins the program's services as the bootstrapper does, with the catalog read from a given
+    /// address and Windows Installer answered from a list of installed versions by upgrade code.
     /// </summary>
     internal class TestApp
     {
