@@ -50,7 +50,7 @@ namespace MainApp.Library
                     // The icon handle is released here whether or not the conversion succeeds.
                     foreach (var h in hIcon)
                     {
-                        NativeMethods.DeleteObject(h);
+                        NativeMethods.DestroyIcon(h);
                     }
                 }
             }
@@ -65,6 +65,9 @@ namespace MainApp.Library
 
             [DllImport("gdi32.dll", SetLastError = true)]
             public static extern bool DeleteObject(IntPtr hObject);
+
+            [DllImport("user32.dll", SetLastError = true)]
+            public static extern bool DestroyIcon(IntPtr hIcon);
         }
     }
 }

@@ -41,8 +41,9 @@ namespace MainApp.Library
 
         private bool TryGetInstalledProduct(Installer installer, System.Guid upgradeCode, out InstalledProduct installedProduct)
         {
-            // The "B" format gives the braced GUID form that RelatedProducts expects.
-            var upgradeCodeString = upgradeCode.ToString("B");
+            // RelatedProducts expects the braced GUID form with uppercase hex digits; the "B" format
+            // gives lowercase ones.
+            var upgradeCodeString = upgradeCode.ToString("B").ToUpperInvariant();
             var relatedProducts = installer.get_RelatedProducts(upgradeCodeString);
 
             if (relatedProducts.Count > 0)

@@ -63,7 +63,7 @@ namespace MainApp.ViewModels
 
         public Task HandleAsync(CatalogLoadedMessage message, CancellationToken cancellationToken)
         {
-            ShowLoadedCatalog();
+            this.OnUIThread(ShowLoadedCatalog);
             return Task.CompletedTask;
         }
 

@@ -28,9 +28,9 @@ namespace MainApp.ViewModels
             {
                 if (_releaseNotes == null)
                 {
-                    // Converted on first access only and then cached; Notes may be null when the
-                    // release has no notes element.
-                    _releaseNotes = Markdown.ToFlowDocument(_release.Notes);
+                    // Converted on first access only and then cached; a release with no notes element
+                    // has null Notes and gets an empty document.
+                    _releaseNotes = Markdown.ToFlowDocument(_release.Notes ?? string.Empty);
                     // The style comes from the detailsFlowDocument resource in App.xaml, so that
                     // key must exist.
                     ReleaseNotes.Style = Application.Current.FindResource("detailsFlowDocument") as Style;

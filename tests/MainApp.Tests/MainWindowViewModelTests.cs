@@ -35,11 +35,25 @@ namespace MainApp.Tests
         {
             var app = new TestApp(TestApp.CatalogUrl, new Dictionary<Guid, string>());
             var mainWindow = IoC.Get<MainWindowViewModel>();
+            var screensSetOffTheUIThread = new List<object>();
+            mainWindow.ActivationProcessed += (sender, e) =>
+            {
+                if (UIThreadMarker.Depth == 0) screensSetOffTheUIThread.Add(e.Item);
+            };
 
-            app.LoadCatalog(() => ViewCommands.RefreshViews.Execute(null));
+            PlatformProvider.Current = new UIThreadMarker();
+            try
+            {
+                app.LoadCatalog(() => ViewCommands.RefreshViews.Execute(null));
+            }
+            finally
+            {
+                PlatformProvider.Current = new DefaultPlatformProvider();
+            }
 
             Assert.NotNull(app.CatalogService.Catalog);
             Assert.IsType<NoUpdatesViewModel>(mainWindow.ActiveItem);
+            Assert.Empty(screensSetOffTheUIThread);
         }
 
         [Fact]
@@ -75,6 +89,28 @@ namespace MainApp.Tests
 
             var failed = Assert.IsType<CatalogLoadFailedViewModel>(mainWindow.ActiveItem);
             Assert.Equal(app.CatalogService.LoadException.Message, failed.ErrorText);
+        }
+
+        /// <summary>
+        /// Marks the work that the program hands to the UI thread, as the dispatcher would take it there.
+        /// </summary>
+        private class UIThreadMarker : DefaultPlatformProvider
+        {
+            [ThreadStatic]
+            public static int Depth;
+
+            public override void OnUIThread(Action action)
+            {
+                Depth++;
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    Depth--;
+                }
+            }
         }
     }
 }
