@@ -42,12 +42,12 @@ namespace MainApp.ViewModels
             {
                 // With no updates this shows the installed version; otherwise it shows the last
                 // release in catalog order, not the sorted list.
-                var details = $"Version {_installedProduct.Version.ToString()}";
+                var details = $"Version {_installedProduct.Version}";
 
                 if (_installedProduct.Updates.Any())
                 {
-                    var updates = _installedProduct.Updates.Last();
-                    details = $"{updates.Version} - released {updates.Date.ToLocalTime().ToShortDateString()}";
+                    var lastUpdate = _installedProduct.Updates.Last();
+                    details = $"{lastUpdate.Version} - released {lastUpdate.Date.ToLocalTime().ToShortDateString()}";
                 }
 
                 return details;
